@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FadeScreenHandler : MonoBehaviour
+{
+    public TweenColor colorTween;
+
+    public void FadeInFinished()
+    {
+        Object.Destroy(gameObject);
+    }
+}
