@@ -338,6 +338,7 @@ public class StoreScreenHandler : MonoBehaviour
 				bool 							showBoostsPage 				= false;
 				bool 							showDressUpPage 			= false;
 				bool 							showRewardsPage 			= false;
+				bool 							showMoreKittiesPage 		= false;
 				bool 							showBuyPage 				= false;
 				StoreItemCode	buyPageCode								= StoreItemCode.TakeMoreDamageAbility;
 				string							buyPageName					= string.Empty;
@@ -390,6 +391,10 @@ public class StoreScreenHandler : MonoBehaviour
 			{
 				SetStoreScreenSequence( StoreScreenSequence.ShowRewardsPage, 0f );
 			}
+			else if( showMoreKittiesPage )
+			{
+				SetStoreScreenSequence( StoreScreenSequence.ShowMoreKittiesPage, 0f );
+			}
 			else if( showBuyPage )
 			{
 				SetStoreScreenSequence( StoreScreenSequence.ShowBuyPage, 0f );
@@ -413,6 +418,7 @@ public class StoreScreenHandler : MonoBehaviour
 			showBoostsPage = false;
 			showDressUpPage = false;
 			showRewardsPage = false;
+			showMoreKittiesPage = false;
 			showBuyPage = false;
 			showIAPBuyPage = false;
 			showIAPInProgressPage = false;
@@ -1744,6 +1750,12 @@ public class StoreScreenHandler : MonoBehaviour
 	
 	public void ShowMoreKittiesPage()
 	{
+		if( curSequence == StoreScreenSequence.DestroyMainElements || curSequence == StoreScreenSequence.DestroyMainAndNavigationElements )
+		{
+			return;
+		}
+		SetStoreScreenSequence( StoreScreenSequence.DestroyMainAndNavigationElements, 0f );
+		showMoreKittiesPage = true;
 	}
 	
 	public void ShowTakeMoreDamageAbilityPage()

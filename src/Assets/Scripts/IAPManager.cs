@@ -119,7 +119,7 @@ public class IAPManager : MonoBehaviour {
 
 
 
-    private bool onAndroidAmazonAppStore = true;
+    private bool onAndroidAmazonAppStore = false;
     public bool OnAndroidAmazonAppStore
     {
         get
@@ -128,7 +128,7 @@ public class IAPManager : MonoBehaviour {
         }
     }
 
-    private bool onAndroidGooglePlay = false;
+    private bool onAndroidGooglePlay = true;
     public bool OnAndroidGooglePlay
     {
         get

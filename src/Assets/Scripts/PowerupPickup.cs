@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PowerupPickup : MonoBehaviour
+{
+    public enum PowerupType
+    {
+        Health,
+        Invuln,
+        KittyMagnet,
+    }
+}

@@ -1,0 +1,165 @@
+// Stand-in for Prime31's Google Play billing plug-in: answers as a device on which nothing was ever paid.
+// Billing is supported, inventory holds no purchases and no product details, every purchase fails.
+// Only a test's own call may add product details or mark a product paid.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class GooglePurchase
+{
+    public enum GooglePurchaseState
+    {
+        Purchased,
+        Canceled,
+        Refunded,
+    }
+
+    public string productId;
+    public GooglePurchaseState purchaseState;
+}
+
+public class GoogleSkuInfo
+{
+    public string productId;
+    public string title;
+    public string description;
+    public string price;
+}
+
+public static class GoogleIABManager
+{
+#pragma warning disable 67
+    public static event Action billingSupportedEvent;
+    public static event Action<string> billingNotSupportedEvent;
+    public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+    public static event Action<string> queryInventoryFailedEvent;
+    public static event Action<GooglePurchase> purchaseSucceededEvent;
+    public static event Action<string> purchaseFailedEvent;
+    public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+    public static event Action<string> consumePurchaseFailedEvent;
+#pragma warning restore 67
+
+    internal static void BillingSupported()
+    {
+        if (billingSupportedEvent != null) billingSupportedEvent();
+    }
+
+    internal static void BillingNotSupported(string error)
+    {
+        if (billingNotSupportedEvent != null) billingNotSupportedEvent(error);
+    }
+
+    internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
+    {
+        if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, skus);
+    }
+
+    internal static void PurchaseSucceeded(GooglePurchase purchase)
+    {
+        if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase);
+    }
+
+    internal static void PurchaseFailed(string error)
+    {
+        if (purchaseFailedEvent != null) purchaseFailedEvent(error);
+    }
+
+    internal static void ConsumeSucceeded(GooglePurchase purchase)
+    {
+        if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase);
+    }
+
+    internal static void ConsumeFailed(string error)
+    {
+        if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error);
+    }
+}
+
+public static class GoogleIAB
+{
+    public const string UnpaidReason = "Payment declined: no payment method on this device.";
+
+    static readonly Dictionary<string, GoogleSkuInfo> details = new Dictionary<string, GoogleSkuInfo>();
+    static readonly HashSet<string> paid = new HashSet<string>();
+    static readonly HashSet<string> owned = new HashSet<string>();
+    static string notSupportedReason;
+
+    internal static void Reset()
+    {
+        details.Clear();
+        paid.Clear();
+        owned.Clear();
+        notSupportedReason = null;
+    }
+
+    // Test use only: billing on this device is not supported, for this reason.
+    public static void SetBillingNotSupported(string reason)
+    {
+        notSupportedReason = reason;
+    }
+
+    // Test use only: the store knows this product.
+    public static void AddProductDetails(GoogleSkuInfo info)
+    {
+        details[info.productId] = info;
+    }
+
+    // Test use only: the next purchase of this product is paid.
+    public static void MarkPaid(string productId)
+    {
+        paid.Add(productId);
+    }
+
+    public static void init(string publicKey)
+    {
+        Debug.Log("[billing] init");
+        string reason = notSupportedReason;
+        if (reason != null)
+        {
+            Host.Later(() => GoogleIABManager.BillingNotSupported(reason));
+        }
+        else
+        {
+            Host.Later(GoogleIABManager.BillingSupported);
+        }
+    }
+
+    public static void queryInventory(string[] skus)
+    {
+        Debug.Log("[billing] query inventory " + string.Join(", ", skus));
+        List<GooglePurchase> purchases = skus.Where(owned.Contains)
+            .Select(s => new GooglePurchase { productId = s, purchaseState = GooglePurchase.GooglePurchaseState.Purchased }).ToList();
+        List<GoogleSkuInfo> infos = skus.Where(details.ContainsKey).Select(s => details[s]).ToList();
+        Host.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, infos));
+    }
+
+    public static void purchaseProduct(string sku)
+    {
+        Debug.Log("[billing] purchase " + sku);
+        if (paid.Remove(sku))
+        {
+            owned.Add(sku);
+            GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+            Host.Later(() => GoogleIABManager.PurchaseSucceeded(purchase));
+        }
+        else
+        {
+            Host.Later(() => GoogleIABManager.PurchaseFailed(UnpaidReason));
+        }
+    }
+
+    public static void consumeProduct(string sku)
+    {
+        Debug.Log("[billing] consume " + sku);
+        if (owned.Remove(sku))
+        {
+            GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+            Host.Later(() => GoogleIABManager.ConsumeSucceeded(purchase));
+        }
+        else
+        {
+            Host.Later(() => GoogleIABManager.ConsumeFailed("Item not owned: " + sku));
+        }
+    }
+}
