@@ -79,6 +79,7 @@ public static class GoogleIABManager
 public static class GoogleIAB
 {
     public const string UnpaidReason = "Payment declined: no payment method on this device.";
+    public const float AnswerTime = 0.5f;
 
     static readonly Dictionary<string, GoogleSkuInfo> details = new Dictionary<string, GoogleSkuInfo>();
     static readonly HashSet<string> paid = new HashSet<string>();
@@ -117,11 +118,11 @@ public static class GoogleIAB
         string reason = notSupportedReason;
         if (reason != null)
         {
-            Host.Later(() => GoogleIABManager.BillingNotSupported(reason));
+            Host.Later(() => GoogleIABManager.BillingNotSupported(reason), AnswerTime);
         }
         else
         {
-            Host.Later(GoogleIABManager.BillingSupported);
+            Host.Later(GoogleIABManager.BillingSupported, AnswerTime);
         }
     }
 
@@ -131,7 +132,7 @@ public static class GoogleIAB
         List<GooglePurchase> purchases = skus.Where(owned.Contains)
             .Select(s => new GooglePurchase { productId = s, purchaseState = GooglePurchase.GooglePurchaseState.Purchased }).ToList();
         List<GoogleSkuInfo> infos = skus.Where(details.ContainsKey).Select(s => details[s]).ToList();
-        Host.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, infos));
+        Host.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, infos), AnswerTime);
     }
 
     public static void purchaseProduct(string sku)
@@ -141,11 +142,11 @@ public static class GoogleIAB
         {
             owned.Add(sku);
             GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
-            Host.Later(() => GoogleIABManager.PurchaseSucceeded(purchase));
+            Host.Later(() => GoogleIABManager.PurchaseSucceeded(purchase), AnswerTime);
         }
         else
         {
-            Host.Later(() => GoogleIABManager.PurchaseFailed(UnpaidReason));
+            Host.Later(() => GoogleIABManager.PurchaseFailed(UnpaidReason), AnswerTime);
         }
     }
 
@@ -155,11 +156,11 @@ public static class GoogleIAB
         if (owned.Remove(sku))
         {
             GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
-            Host.Later(() => GoogleIABManager.ConsumeSucceeded(purchase));
+            Host.Later(() => GoogleIABManager.ConsumeSucceeded(purchase), AnswerTime);
         }
         else
         {
-            Host.Later(() => GoogleIABManager.ConsumeFailed("Item not owned: " + sku));
+            Host.Later(() => GoogleIABManager.ConsumeFailed("Item not owned: " + sku), AnswerTime);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
-        internal static readonly List<Action> nextFrame = new List<Action>();
+        internal static readonly List<KeyValuePair<float, Action>> later = new List<KeyValuePair<float, Action>>();
         internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         internal static string pendingLevel;
         static int building;
@@ -505,11 +505,11 @@ namespace UnityEngine
             Time.time += Host.FrameTime;
             Input.BeginFrame();
 
-            Action[] due = nextFrame.ToArray();
-            nextFrame.Clear();
-            foreach (Action a in due)
+            KeyValuePair<float, Action>[] due = later.Where(l => l.Key <= Time.realtimeSinceStartup).ToArray();
+            later.RemoveAll(l => l.Key <= Time.realtimeSinceStartup);
+            foreach (KeyValuePair<float, Action> l in due)
             {
-                a();
+                l.Value();
             }
 
             foreach (MonoBehaviour mb in behaviours.ToArray())
@@ -625,7 +625,7 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
-            nextFrame.Clear();
+            later.Clear();
             contacts.Clear();
             pendingLevel = null;
         }

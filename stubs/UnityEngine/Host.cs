@@ -65,10 +65,10 @@ namespace UnityEngine
             Application.LoadLevel(name);
         }
 
-        // Runs an action at the start of the next frame, as a device service answers.
-        internal static void Later(Action action)
+        // Runs an action at the start of a frame some seconds from now, as a device service answers.
+        internal static void Later(Action action, float seconds)
         {
-            Engine.nextFrame.Add(action);
+            Engine.later.Add(new KeyValuePair<float, Action>(Time.realtimeSinceStartup + seconds, action));
         }
     }
 }
