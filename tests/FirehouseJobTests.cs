@@ -82,8 +82,13 @@ public class FirehouseJobTests : GameTest
     public void F4_MissionsShowProgressLeaderboardAndTweetThenIdle()
     {
         StartAtIdle();
+        FireDoorAI innerDoor = game.Firehouse.innerFireDoor.SpawnedObject.GetComponent<FireDoorAI>();
+        Assert.True(innerDoor.IsOpen && game.Firehouse.runButtonScreen.IsOpen);
         Tap("MISSIONS");
         game.Wait(2f);
+        Assert.False(innerDoor.IsOpen || game.Firehouse.runButtonScreen.IsOpen);
+        Assert.True(game.Player.GetComponent<Animation>().IsPlaying("JumpToLookingAtScreen"));
+        Assert.Equal(GameObject.Find("Firehouse Main Room Downstairs Screen Stand Pos").transform.position, game.Player.transform.position);
 
         string[] names = Object.FindObjectsOfType<UILabel>().Where(l => l.name == "Mission Name Label").Select(l => l.text).ToArray();
         Assert.Equal(new[] { "It Begins", "Hop To It", "Mini Meow" }, names);
@@ -110,6 +115,7 @@ public class FirehouseJobTests : GameTest
         WaitFor(() => Text("End Of Level Score Label") != string.Empty && Text("End Of Level Score Label") != null);
 
         Assert.Equal("HAZARD 1 COMPLETED", Text("End Of Level Title Label"));
+        Assert.Equal(game.Firehouse.transform.position.z - 12f, GameObject.Find(FirehousePrefabs.DeadlyFireType).transform.position.z);
         Assert.Contains("saving 3 kitties and 1 golden kitties", Text("End Of Level Desc Label"));
         Assert.Equal("Hazard Bonus: 1X Earned: 6k 2GK", Text("End Of Level Score Label"));
         Assert.Equal(6, ScoreManager.Singleton.CurKittyCredit);
