@@ -90,10 +90,5 @@ namespace PathologicalGames
             instance.gameObject.BroadcastMessage("OnDespawned", SendMessageOptions.DontRequireReceiver);
             instance.gameObject.SetActive(false);
         }
-
-        public bool IsSpawned(Transform instance)
-        {
-            return instance != null && instance.gameObject.activeSelf;
-        }
     }
 }

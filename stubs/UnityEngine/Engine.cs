@@ -499,10 +499,8 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            Time.frameCount++;
             Time.deltaTime = Host.FrameTime;
             Time.realtimeSinceStartup += Host.FrameTime;
-            Time.time += Host.FrameTime;
             Input.BeginFrame();
 
             KeyValuePair<float, Action>[] due = later.Where(l => l.Key <= Time.realtimeSinceStartup).ToArray();

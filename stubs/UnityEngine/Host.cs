@@ -20,9 +20,7 @@ namespace UnityEngine
         {
             Engine.Clear();
             Time.deltaTime = 0f;
-            Time.time = 0f;
             Time.realtimeSinceStartup = 0f;
-            Time.frameCount = 0;
             Input.menuPressed = false;
             Input.EndFrame();
             PlayerPrefs.UseFile(null);
@@ -39,15 +37,6 @@ namespace UnityEngine
         public static void Step()
         {
             Engine.Frame();
-        }
-
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Ceiling(seconds / FrameTime - 0.001);
-            for (int i = 0; i < frames; i++)
-            {
-                Engine.Frame();
-            }
         }
 
         public static void PressMenu()

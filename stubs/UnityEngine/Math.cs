@@ -101,11 +101,6 @@ namespace UnityEngine
             return Math.Max(a, b);
         }
 
-        public static float Min(float a, float b)
-        {
-            return Math.Min(a, b);
-        }
-
         public static float Clamp01(float value)
         {
             return Math.Clamp(value, 0f, 1f);

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.Object, GameObject, Component, Behaviour, MonoBehaviour and Transform:
 // the object model the scripts are written against, driven by the Engine stand-in beside this file.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -91,10 +90,6 @@ namespace UnityEngine
         readonly Transform transformComp;
 
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -217,11 +212,6 @@ namespace UnityEngine
             Engine.BroadcastMessage(this, methodName, null, false, options);
         }
 
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Engine.BroadcastMessage(this, methodName, value, true, options);
-        }
-
         public static GameObject Find(string name)
         {
             return Engine.Find(name);
@@ -248,12 +238,6 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
         public T GetComponent<T>() where T : class
         {
             return owner.GetComponent<T>();
@@ -274,19 +258,9 @@ namespace UnityEngine
             owner.SendMessage(methodName);
         }
 
-        public void SendMessage(string methodName, object value)
-        {
-            owner.SendMessage(methodName, value);
-        }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             owner.SendMessage(methodName, options);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, options);
         }
     }
 
@@ -313,7 +287,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -343,21 +317,6 @@ namespace UnityEngine
         public Transform root
         {
             get { return parentTransform == null ? this : parentTransform.root; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 

@@ -9,9 +9,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
         public static float realtimeSinceStartup;
-        public static int frameCount;
     }
 
     public static class Input
@@ -185,11 +183,6 @@ namespace UnityEngine
         public float volume = 1f;
         public bool loop;
         bool playing;
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
 
         public void Play()
         {
