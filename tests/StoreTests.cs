@@ -106,19 +106,13 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S5_UnpaidBillingShowsItsReason()
+    public void S5_UnpaidBillingShowsThePriceThenItsReason()
     {
         OpenStore(0, 0);
         Tap("MORE KITTIES");
-        Tap("GET 100GK");
-        WaitFor(() => Text("Item Rank Description Label") == "Query failed. Please try again later.");
-        Assert.False(game.Tap("BUY"));
-
-        GoogleIAB.AddProductDetails(new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.mediumgkbag", title = "Medium Bag", description = "500 GK for Jones", price = "$4.99" });
-        Tap("BACK");
-        Tap("MORE KITTIES");
         Tap("GET 500GK");
-        WaitFor(() => Text("Item Cost Label") == "$4.99");
+        WaitFor(() => Text("Item Cost Label") == "$3.99");
+        Assert.Equal("A bag of 500 GK.", Text("Item Rank Description Label"));
         Assert.Equal("20% off", Text("Item Discount Label"));
         Tap("BUY");
         WaitFor(() => Text("Item Rank Description Label") == GoogleIAB.UnpaidReason);
@@ -130,8 +124,6 @@ public class StoreTests : GameTest
     public void S5_PaidPurchasesCreditGKAndUnlockTheDoubler()
     {
         OpenStore(0, 0);
-        GoogleIAB.AddProductDetails(new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.smallgkbag", description = "100 GK", price = "$0.99" });
-        GoogleIAB.AddProductDetails(new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.kittydoubler", description = "Doubler", price = "$2.99" });
         GoogleIAB.MarkPaid("sku.jonesonfire_googleplay.smallgkbag");
         GoogleIAB.MarkPaid("sku.jonesonfire_googleplay.kittydoubler");
 

@@ -1,6 +1,7 @@
 // Stand-in for Prime31's Google Play billing plug-in: answers as a device on which nothing was ever paid.
-// Billing is supported, inventory holds no purchases and no product details, every purchase fails.
-// Only a test's own call may add product details or mark a product paid.
+// Billing is supported, inventory holds no purchases, every purchase fails.
+// The product details come from the stand-in store's listing of the game's five products below.
+// Only a test's own call may mark a product paid or make billing unsupported.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,14 +82,21 @@ public static class GoogleIAB
     public const string UnpaidReason = "Payment declined: no payment method on this device.";
     public const float AnswerTime = 0.5f;
 
-    static readonly Dictionary<string, GoogleSkuInfo> details = new Dictionary<string, GoogleSkuInfo>();
+    // the stand-in store's listing
+    static readonly Dictionary<string, GoogleSkuInfo> listing = new[]
+    {
+        new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.smallgkbag", title = "Small Bag of GK", description = "A bag of " + IAPManager.StoreSmallGKBagSize + " GK.", price = "$0.99" },
+        new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.mediumgkbag", title = "Medium Bag of GK", description = "A bag of " + IAPManager.StoreMediumGKBagSize + " GK.", price = "$3.99" },
+        new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.largegkbag", title = "Large Bag of GK", description = "A bag of " + IAPManager.StoreLargeGKBagSize + " GK.", price = "$9.99" },
+        new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.kittydoubler", title = "Kitty Doubler", description = "Doubles the reward for every rescued kitty.", price = "$2.99" },
+        new GoogleSkuInfo { productId = "sku.jonesonfire_googleplay.ninelives", title = "Nine Lives", description = "Start every run with 9 lives.", price = "$2.99" },
+    }.ToDictionary(info => info.productId);
     static readonly HashSet<string> paid = new HashSet<string>();
     static readonly HashSet<string> owned = new HashSet<string>();
     static string notSupportedReason;
 
     internal static void Reset()
     {
-        details.Clear();
         paid.Clear();
         owned.Clear();
         notSupportedReason = null;
@@ -98,12 +106,6 @@ public static class GoogleIAB
     public static void SetBillingNotSupported(string reason)
     {
         notSupportedReason = reason;
-    }
-
-    // Test use only: the store knows this product.
-    public static void AddProductDetails(GoogleSkuInfo info)
-    {
-        details[info.productId] = info;
     }
 
     // Test use only: the next purchase of this product is paid.
@@ -131,7 +133,7 @@ public static class GoogleIAB
         Debug.Log("[billing] query inventory " + string.Join(", ", skus));
         List<GooglePurchase> purchases = skus.Where(owned.Contains)
             .Select(s => new GooglePurchase { productId = s, purchaseState = GooglePurchase.GooglePurchaseState.Purchased }).ToList();
-        List<GoogleSkuInfo> infos = skus.Where(details.ContainsKey).Select(s => details[s]).ToList();
+        List<GoogleSkuInfo> infos = skus.Where(listing.ContainsKey).Select(s => listing[s]).ToList();
         Host.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, infos), AnswerTime);
     }
 
