@@ -95,6 +95,11 @@ public static class GoogleIAB
     static readonly HashSet<string> owned = new HashSet<string>();
     static string notSupportedReason;
 
+    static GooglePurchase Purchased(string sku)
+    {
+        return new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+    }
+
     internal static void Reset()
     {
         paid.Clear();
@@ -131,8 +136,7 @@ public static class GoogleIAB
     public static void queryInventory(string[] skus)
     {
         Debug.Log("[billing] query inventory " + string.Join(", ", skus));
-        List<GooglePurchase> purchases = skus.Where(owned.Contains)
-            .Select(s => new GooglePurchase { productId = s, purchaseState = GooglePurchase.GooglePurchaseState.Purchased }).ToList();
+        List<GooglePurchase> purchases = skus.Where(owned.Contains).Select(Purchased).ToList();
         List<GoogleSkuInfo> infos = skus.Where(listing.ContainsKey).Select(s => listing[s]).ToList();
         Host.Later(() => GoogleIABManager.QueryInventorySucceeded(purchases, infos), AnswerTime);
     }
@@ -143,7 +147,7 @@ public static class GoogleIAB
         if (paid.Remove(sku))
         {
             owned.Add(sku);
-            GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+            GooglePurchase purchase = Purchased(sku);
             Host.Later(() => GoogleIABManager.PurchaseSucceeded(purchase), AnswerTime);
         }
         else
@@ -157,7 +161,7 @@ public static class GoogleIAB
         Debug.Log("[billing] consume " + sku);
         if (owned.Remove(sku))
         {
-            GooglePurchase purchase = new GooglePurchase { productId = sku, purchaseState = GooglePurchase.GooglePurchaseState.Purchased };
+            GooglePurchase purchase = Purchased(sku);
             Host.Later(() => GoogleIABManager.ConsumeSucceeded(purchase), AnswerTime);
         }
         else
