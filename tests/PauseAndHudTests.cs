@@ -152,6 +152,10 @@ public class PauseAndHudTests : GameTest
         Assert.Equal(Vector3.zero, display.localPosition);
         game.Wait(2.5f);
         Assert.Equal(2000f, display.localPosition.y);
+
+        game.Lives(2, 1);
+        game.Wait(LivesDisplayHandler.TimeUntilLivesReduction + 0.1f);
+        Assert.Equal("1 LIVES", Text("Lives Label"));
     }
 
     [Fact]

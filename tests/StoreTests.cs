@@ -118,6 +118,9 @@ public class StoreTests : GameTest
         WaitFor(() => Text("Item Rank Description Label") == GoogleIAB.UnpaidReason);
         Assert.Equal(0, ScoreManager.Singleton.CurGoldenKittyCredit);
         Assert.True(StoreKittyIs("Sad"));
+
+        Tap("BACK");
+        Assert.True(Shows("GET 2000GK"));
     }
 
     [Fact]

@@ -1458,6 +1458,7 @@ public class StoreScreenHandler : MonoBehaviour
 		else if( curSequence == StoreScreenSequence.ShowIAPBuyPage || curSequence == StoreScreenSequence.ShowIAPFinishedPage )
 		{
 			SetStoreScreenSequence( StoreScreenSequence.DestroyMainAndNavigationElements, 0f );
+			showMoreKittiesPage = true;
 		}
 	}
 	

@@ -78,6 +78,7 @@ public class LivesDisplayHandler : MonoBehaviour
         postReductionTarget = newPostReductionTarget;
         postReductionMessage = newPostReductionMessage;
 
+        hasDisplayedLivesReduction = false;
         targetLivesTimer = 0f;
         autoHideTimer = 0f;
     }
@@ -97,6 +98,7 @@ public class LivesDisplayHandler : MonoBehaviour
         postDisplayTarget = newPostDisplayTarget;
         postDisplayMessage = newPostDisplayMessage;
 
+        hasDisplayedLivesReduction = false;
         targetLivesTimer = 0f;
         autoHideTimer = 0f;
     }
