@@ -382,7 +382,7 @@ public class MainRoomScreenHandler : MonoBehaviour
         afterActionReportComp.gameObject.transform.localScale = origScl;
         afterActionReportComp.gameObject.transform.localRotation = origRot;
 
-        afterActionReportComp.SetIldingKittiesGroup(mainRoomIldingKittiesGroup);
+        afterActionReportComp.SetIdlingKittiesGroup(mainRoomIldingKittiesGroup);
         afterActionReportComp.SetTargetK(ScoreManager.Singleton.KittyCreditEarnedLastRun);
         afterActionReportComp.SetTargetGK(ScoreManager.Singleton.GoldenKittyCreditEarnedLastRun);
     }
@@ -504,7 +504,7 @@ public class MainRoomScreenHandler : MonoBehaviour
         missionProgress1Comp.SetDesc(desc);
         missionProgress1Comp.SetProgress(curProg, targProg);
         missionProgress1Comp.SetReward(rewardType, rewardAmount);
-        missionProgress1Comp.SetIldingKittiesGroup(mainRoomIldingKittiesGroup);
+        missionProgress1Comp.SetIdlingKittiesGroup(mainRoomIldingKittiesGroup);
     }
 
     public bool UpdateFirstMissionElement()
@@ -567,7 +567,7 @@ public class MainRoomScreenHandler : MonoBehaviour
         missionProgress2Comp.SetDesc(desc);
         missionProgress2Comp.SetProgress(curProg, targProg);
         missionProgress2Comp.SetReward(rewardType, rewardAmount);
-        missionProgress2Comp.SetIldingKittiesGroup(mainRoomIldingKittiesGroup);
+        missionProgress2Comp.SetIdlingKittiesGroup(mainRoomIldingKittiesGroup);
     }
 
     public bool UpdateSecondMissionElement()
@@ -630,7 +630,7 @@ public class MainRoomScreenHandler : MonoBehaviour
         missionProgress3Comp.SetDesc(desc);
         missionProgress3Comp.SetProgress(curProg, targProg);
         missionProgress3Comp.SetReward(rewardType, rewardAmount);
-        missionProgress3Comp.SetIldingKittiesGroup(mainRoomIldingKittiesGroup);
+        missionProgress3Comp.SetIdlingKittiesGroup(mainRoomIldingKittiesGroup);
     }
 
     public bool UpdateThirdMissionElement()

@@ -17,7 +17,7 @@ public class AfterActionReportElementHandler : MonoBehaviour
     public UILabel GKEarnedLabel;
     public UISlider GKEarnedBar;
 
-    GameObject ildingKittiesGroup;
+    GameObject idlingKittiesGroup;
 
     public AudioClip soundPerTick;
 
@@ -107,7 +107,7 @@ public class AfterActionReportElementHandler : MonoBehaviour
                 KEarnedBar.sliderValue = 1.0f;
 
                 // throw a little party for those little scamps
-                ildingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
+                idlingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
             }
         }
 
@@ -133,14 +133,14 @@ public class AfterActionReportElementHandler : MonoBehaviour
                 GKEarnedBar.sliderValue = 1.0f;
 
                 // throw a little party for those little scamps
-                ildingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
+                idlingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
             }
         }
     }
 
-    public void SetIldingKittiesGroup(GameObject newGroup)
+    public void SetIdlingKittiesGroup(GameObject newGroup)
     {
-        ildingKittiesGroup = newGroup;
+        idlingKittiesGroup = newGroup;
     }
 
     public void SetTargetK(int newKVal)

@@ -11,7 +11,7 @@ public class MissionProgressElementHandler : MonoBehaviour
 
     public UISlider progressBar;
 
-    private GameObject ildingKittiesGroup;
+    private GameObject idlingKittiesGroup;
     public AudioClip soundPerTick;
 
     private int lerpFromProgress = -1;
@@ -96,9 +96,9 @@ public class MissionProgressElementHandler : MonoBehaviour
 
         SetDesc(rewardText);
 
-        if (ildingKittiesGroup != null)
+        if (idlingKittiesGroup != null)
         {
-            ildingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
+            idlingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -129,9 +129,9 @@ public class MissionProgressElementHandler : MonoBehaviour
         rewardAmount = newRewardAmount;
     }
 
-    public void SetIldingKittiesGroup(GameObject newGroup)
+    public void SetIdlingKittiesGroup(GameObject newGroup)
     {
-        ildingKittiesGroup = newGroup;
+        idlingKittiesGroup = newGroup;
     }
 
     public void LerpToProgress(int newLerpToProgress)
