@@ -217,11 +217,11 @@ public class MissionManager : MonoBehaviour {
 		string[] goalProgressStrings = goalProgressCharacters.Split(',');
 
 		for (int i = 0; i < goalProgress.Length; ++i) {
-			int progressCharacters = 0;
+			int progress = 0;
 			if ((i < goalProgressStrings.Length) && (goalProgressStrings[i] != string.Empty)) {
-				progressCharacters = int.Parse(goalProgressStrings[i]);
+				progress = int.Parse(goalProgressStrings[i]);
 			}
-			goalProgress[i] = progressCharacters;	
+			goalProgress[i] = progress;	
 		}
 
 		if (PlayerPrefs.HasKey("Cur First Mission Index")) {

@@ -442,8 +442,8 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		{
 			if(curSequenceTimer > 0.5f)
 			{
-				string levelOneText =  "RUN COMPLETED\n";
-				mainRoomScreenHandlerComp.ShowEndOfLevelWindowElement(levelOneText, string.Empty, 0, 0, 0);
+				string titleText =  "RUN COMPLETED\n";
+				mainRoomScreenHandlerComp.ShowEndOfLevelWindowElement(titleText, string.Empty, 0, 0, 0);
 
 				mainRoomIldingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
 
@@ -455,14 +455,14 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		{
 			if(curSequenceTimer > 1.7f)
 			{
-				string levelTwoText = "    " +
+				string descText = "    " +
 					"The firestorm roared at HAZARD " + HazardManager.Singleton.LastHazardLevel + ", " +
 					"but Jones still saved " + ScoreManager.Singleton.KittiesRescuedLastZone + " kitties " +
 					"and " + StoreScreenHandler.GKFontHeader + ScoreManager.Singleton.GoldenKittiesRescuedLastZone + " golden kitties" + "[-]. " +
 					"As she fell, the Meow Squad leapt into action, pulling her out at the last minute. " +
 					"The fire is beaten back now, but for how long?";
 
-				mainRoomScreenHandlerComp.SetEndOfLevelWindowElementDesc(levelTwoText);
+				mainRoomScreenHandlerComp.SetEndOfLevelWindowElementDesc(descText);
 				AudioSourceEx.PlayClipAtPointModulated (textPunctuationSound, transform.position, 0.9f, 1.1f, 0.9f, 1.1f);
 
 				MusicManager.Singleton.PlayMusic(MusicManager.MusicTracks.Idyllic, 2.0f);
@@ -644,8 +644,8 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		{
 			if(curSequenceTimer > 0.5f)
 			{
-				string levelOneText = "HAZARD " + HazardManager.Singleton.LastHazardLevel + " COMPLETED\n";
-				mainRoomScreenHandlerComp.ShowEndOfLevelWindowElement(levelOneText, string.Empty, 0, 0, 0);
+				string titleText = "HAZARD " + HazardManager.Singleton.LastHazardLevel + " COMPLETED\n";
+				mainRoomScreenHandlerComp.ShowEndOfLevelWindowElement(titleText, string.Empty, 0, 0, 0);
 
 				mainRoomIldingKittiesGroup.BroadcastMessage("KittyCelebration", SendMessageOptions.DontRequireReceiver);
 
@@ -657,12 +657,12 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		{
 			if(curSequenceTimer > 1.7f)
 			{
-				string levelTwoText = "    " + 
+				string descText = "    " + 
 					"Jones charged into the fray, saving " + ScoreManager.Singleton.KittiesRescuedLastZone + " kitties " +
 					"and " + StoreScreenHandler.GKFontHeader + ScoreManager.Singleton.GoldenKittiesRescuedLastZone + " golden kitties" + "[-]. " + 
 					"Beyond the concrete walls, the firestorm rages and grows.\n";
 
-				mainRoomScreenHandlerComp.SetEndOfLevelWindowElementDesc(levelTwoText);
+				mainRoomScreenHandlerComp.SetEndOfLevelWindowElementDesc(descText);
 				AudioSourceEx.PlayClipAtPointModulated (textPunctuationSound, transform.position, 0.9f, 1.1f, 0.9f, 1.1f);
 
 				MusicManager.Singleton.PlayMusic(MusicManager.MusicTracks.Idyllic, 2.0f);
@@ -818,12 +818,12 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		{
 			if(curSequenceTimer > 0.5f)
 			{
-				string levelTwoText = 	"             Saving kitties gets you " + StoreScreenHandler.kSymbol + "\n" + 
+				string descText = 	"             Saving kitties gets you " + StoreScreenHandler.kSymbol + "\n" + 
 										"       Saving " + StoreScreenHandler.GKFontHeader + "golden kitties" + "[-] gets you " + StoreScreenHandler.GKSymbol + "\n" + 
 										"Both are used in the store to upgrade your abilities. We've given you a free 150k, so you can upgrade one right now.\n" +
 										"\n" + 
 										"To tweak the controls, tap the [00FF00]MENU[-] button in the upper right corner after the tutorial.";
-				mainRoomScreenHandlerComp.ShowTextWindowElement(levelTwoText);
+				mainRoomScreenHandlerComp.ShowTextWindowElement(descText);
 
 				curSequenceTimer = 0.0f;
 				curSequenceState = 5;
@@ -1608,14 +1608,14 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		UpdateHazardDisplays();
 
 		GameObject backUIButtonObj = GameObject.Find("UI Pole Button 1");
-		UIButtonMessage backuiButton = backUIButtonObj.GetComponent<UIButtonMessage>();
-		backuiButton.target = gameObject;
-		backuiButton.functionName = "GoDownstairs";
+		UIButtonMessage backUIButton = backUIButtonObj.GetComponent<UIButtonMessage>();
+		backUIButton.target = gameObject;
+		backUIButton.functionName = "GoDownstairs";
 
 		backUIButtonObj = GameObject.Find("UI Pole Button 2");
-		backuiButton = backUIButtonObj.GetComponent<UIButtonMessage>();
-		backuiButton.target = gameObject;
-		backuiButton.functionName = "GoDownstairs";
+		backUIButton = backUIButtonObj.GetComponent<UIButtonMessage>();
+		backUIButton.target = gameObject;
+		backUIButton.functionName = "GoDownstairs";
 	}
 
 	public void ShowJustMissions()

@@ -92,25 +92,25 @@ public class MetricsManager : MonoBehaviour
 		}
 		FlurryAndroid.logEvent("Pickup At Level " + HazardManager.Singleton.CurHazardLevel, eventParams);
 		
-		Dictionary<string, string> eventParams2 = new Dictionary<string, string>();
-		eventParams2.Add("FPS", string.Empty + Mathf.RoundToInt(PerformanceManager.Singleton.AverageFPS));
+		Dictionary<string, string> fpsEventParams = new Dictionary<string, string>();
+		fpsEventParams.Add("FPS", string.Empty + Mathf.RoundToInt(PerformanceManager.Singleton.AverageFPS));
 		if (PerformanceManager.Singleton.AverageFPS > 28)
 		{
-			eventParams2.Add("FPS Tier", "High");
+			fpsEventParams.Add("FPS Tier", "High");
 		}
 		else if (PerformanceManager.Singleton.AverageFPS > 20)
 		{
-			eventParams2.Add("FPS Tier", "Medium");
+			fpsEventParams.Add("FPS Tier", "Medium");
 		}
 		else if (PerformanceManager.Singleton.AverageFPS > 15)
 		{
-			eventParams2.Add("FPS Tier", "Low");
+			fpsEventParams.Add("FPS Tier", "Low");
 		}
 		else
 		{
-			eventParams2.Add("FPS Tier", "Horrible");
+			fpsEventParams.Add("FPS Tier", "Horrible");
 		}
-	   	FlurryAndroid.logEvent("FPS on " + Application.loadedLevelName, eventParams2);
+	   	FlurryAndroid.logEvent("FPS on " + Application.loadedLevelName, fpsEventParams);
 	}
 	
 	public void PickupDespawned(PowerupPickup.PowerupType type, bool wasGK = false)
