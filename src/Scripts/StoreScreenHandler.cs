@@ -2166,7 +2166,7 @@ public class StoreScreenHandler : MonoBehaviour
 		buyPageCode = StoreItemCode.HazardLevelBoost;
 		buyPageName = storeHazardLevelBoostName;
 		buyPageDesc = storeHazardLevelBoostDesc;
-		if( ( HazardManager.Singleton.CurHazardLevel < 10 ) )
+		if( ( HazardManager.Singleton.CurHazardLevel < HazardManager.MaxHazardLevel ) )
 		{
 			buyPageRankDesc = storeHazardLevelBoostRank1Desc;
 			buyPageCost = storeHazardLevelBoostRank1Cost;

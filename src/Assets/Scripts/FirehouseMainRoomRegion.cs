@@ -522,7 +522,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		}
 		else if(curSequenceState == 11)
 		{
-			if(curSequenceTimer > 2.6f)
+			if(curSequenceTimer > AfterActionReportElementHandler.EarningsSlidersTotalDelay)
 			{
 				mainRoomScreenHandlerComp.ShowGoToStoreButton(gameObject, "GenericSequence_GoToStoreButtonPressed");
 				mainRoomScreenHandlerComp.ShowSkipStoreButton(gameObject, "GenericSequence_ContinueButtonPressed");
@@ -994,7 +994,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		}
 		else if(curSequenceState == 3)
 		{
-			if(curSequenceTimer > 3.0f)
+			if(curSequenceTimer > MissionProgressElementHandler.MissionCompletionTime)
 			{
 				mainRoomScreenHandlerComp.UpdateCurrency();
 
@@ -1004,12 +1004,12 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 				mainRoomScreenHandlerComp.ShowFirstMissionElement();
 				
 				curSequenceState = 4;
-				curSequenceTimer = 1.0f;
+				curSequenceTimer = MissionProgressElementHandler.MissionUpdateTime;
 			}
 		}
 		else if(curSequenceState == 4)
 		{
-			if(curSequenceTimer > 1.0f)
+			if(curSequenceTimer > MissionProgressElementHandler.MissionUpdateTime)
 			{	
 				bool secondMissionComplete = mainRoomScreenHandlerComp.UpdateSecondMissionElement();
 
@@ -1024,7 +1024,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		}
 		else if(curSequenceState == 5)
 		{
-			if(curSequenceTimer > 3.0f)
+			if(curSequenceTimer > MissionProgressElementHandler.MissionCompletionTime)
 			{
 				mainRoomScreenHandlerComp.UpdateCurrency();
 
@@ -1034,12 +1034,12 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 				mainRoomScreenHandlerComp.ShowSecondMissionElement();
 
 				curSequenceState = 6;
-				curSequenceTimer = 1.0f;
+				curSequenceTimer = MissionProgressElementHandler.MissionUpdateTime;
 			}
 		}
 		else if(curSequenceState == 6)
 		{
-			if(curSequenceTimer > 1.0f)
+			if(curSequenceTimer > MissionProgressElementHandler.MissionUpdateTime)
 			{
 				bool thirdMissionComplete = mainRoomScreenHandlerComp.UpdateThirdMissionElement();
 
@@ -1054,7 +1054,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 		}
 		else if(curSequenceState == 7)
 		{
-			if(curSequenceTimer > 3.0f)
+			if(curSequenceTimer > MissionProgressElementHandler.MissionCompletionTime)
 			{
 				mainRoomScreenHandlerComp.UpdateCurrency();
 
@@ -1064,7 +1064,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 				mainRoomScreenHandlerComp.ShowThirdMissionElement();
 
 				curSequenceState = 8;
-				curSequenceTimer = 1.0f;
+				curSequenceTimer = MissionProgressElementHandler.MissionUpdateTime;
 			}
 		}
 		else if(curSequenceState == 8)
@@ -1377,7 +1377,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 				"\n" + 
 				"To show their love of Jones, the kitties scraped their pennies together into a small gift." + "\n" + 
 				"\n" + 
-				"HOURS UNTIL NEXT REWARD: " + 24;
+				"HOURS UNTIL NEXT REWARD: " + GameStateManager.HoursBetweenDailyRewards;
 			
 			mainRoomScreenHandlerComp.UpdateTextWindowElement(announceText);
 			
@@ -1397,7 +1397,7 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 				"\n" + 
 				"One of the kitties won at lotto, and shared their windfall. Kitties are surprisingly lucky." + "\n" + 
 				"\n" + 
-				"HOURS UNTIL NEXT REWARD: " + 24;
+				"HOURS UNTIL NEXT REWARD: " + GameStateManager.HoursBetweenDailyRewards;
 			
 			mainRoomScreenHandlerComp.UpdateTextWindowElement(announceText);
 			
