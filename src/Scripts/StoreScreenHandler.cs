@@ -1027,13 +1027,13 @@ public class StoreScreenHandler : MonoBehaviour
 		spawnedMainElements.AddLast( newButton );
 		int widthMultiplier = buttonIndex / 2;
 		int heightMultiplier = 0;
-		if( ( ( float )buttonIndex )/2f -  widthMultiplier > .0001f )
+		if( buttonIndex/2f -  widthMultiplier > .0001f )
 		{
 			heightMultiplier = 1;
 		}
 		Vector3 buttonLocalPosition = UISpacing2x6TopLeftPosition;
-		buttonLocalPosition.x += UISpacing2x6ButtonHoriz * ( float )widthMultiplier;
-		buttonLocalPosition.y -= UISpacing2x6ButtonVert * ( float )heightMultiplier;
+		buttonLocalPosition.x += UISpacing2x6ButtonHoriz * widthMultiplier;
+		buttonLocalPosition.y -= UISpacing2x6ButtonVert * heightMultiplier;
 		newButton.transform.localPosition = buttonLocalPosition;
 		UILabel[] labelRefs = newButton.GetComponentsInChildren<UILabel>();
 		UILabel mainLabel = null;
@@ -1069,8 +1069,8 @@ public class StoreScreenHandler : MonoBehaviour
 		int widthMultiplier = buttonIndex / 4;
 		int heightMultiplier = buttonIndex - widthMultiplier * 4;
 		Vector3 buttonLocalPosition = UISpacing4x6TopLeftPosition;
-		buttonLocalPosition.x += UISpacing4x6ButtonHoriz * ( float )widthMultiplier;
-		buttonLocalPosition.y -= UISpacing4x6ButtonVert * ( float )heightMultiplier;
+		buttonLocalPosition.x += UISpacing4x6ButtonHoriz * widthMultiplier;
+		buttonLocalPosition.y -= UISpacing4x6ButtonVert * heightMultiplier;
 		newButton.transform.localPosition = buttonLocalPosition;
 		UILabel labelRef = newButton.GetComponentInChildren<UILabel>();
 		UIButtonDelayedMessage buttonRef = newButton.GetComponent<UIButtonDelayedMessage>();

@@ -35,7 +35,7 @@ public class MissionProgressElementHandler : MonoBehaviour
             float timeSinceLast = Time.realtimeSinceStartup - lastRealTime;
 
             float percent = timeSinceLast / lerpToTime;
-            float valuePerPercent = ( (float)lerpToProgress - (float)lerpFromProgress ) / targetProgress;
+            float valuePerPercent = ( (float)lerpToProgress - lerpFromProgress ) / targetProgress;
             
             progressBar.sliderValue += valuePerPercent * percent;
 
@@ -52,9 +52,9 @@ public class MissionProgressElementHandler : MonoBehaviour
             progressLabel.text = newCurProgress + " / " + targetProgress;
             curProgress = newCurProgress;
 
-            if(progressBar.sliderValue >= ((float)lerpToProgress / (float)targetProgress))
+            if(progressBar.sliderValue >= ((float)lerpToProgress / targetProgress))
             {
-                progressBar.sliderValue = ((float)lerpToProgress / (float)targetProgress);
+                progressBar.sliderValue = ((float)lerpToProgress / targetProgress);
                 curProgress = lerpToProgress;
                 lerpToProgress = -1;
 
