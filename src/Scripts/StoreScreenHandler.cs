@@ -2314,8 +2314,7 @@ public class StoreScreenHandler : MonoBehaviour
 	{
 		if( curSequence == StoreScreenSequence.ShowIAPBuyPage || curSequence == StoreScreenSequence.ShowIAPInProgressPage )
 		{
-			string purchaseDescription = purchaseInfo.desc;
-			string[] splitPurchaseDescription = purchaseDescription.Split( new string[]{" GK"}, System.StringSplitOptions.RemoveEmptyEntries );
+			string[] splitPurchaseDescription = purchaseInfo.desc.Split( new string[]{" GK"}, System.StringSplitOptions.RemoveEmptyEntries );
 			string artificiallyColoredPurchaseDescription = string.Empty;
 			if( splitPurchaseDescription.Length > 0 )
 			{
@@ -2347,8 +2346,7 @@ public class StoreScreenHandler : MonoBehaviour
 		if( curSequence == StoreScreenSequence.ShowIAPBuyPage || curSequence == StoreScreenSequence.ShowIAPInProgressPage )
 		{
 			storeKittyReference.BroadcastMessage( "KittySad", SendMessageOptions.DontRequireReceiver );
-			string newDescription = string.Empty + reason;
-			buyPageRankDesc = newDescription;
+			buyPageRankDesc = string.Empty + reason;
 			SetStoreScreenSequence( StoreScreenSequence.DestroyMainAndNavigationElements, 0f );
 			showIAPFinishedPage = true;
 		}
@@ -2359,8 +2357,7 @@ public class StoreScreenHandler : MonoBehaviour
 		if( curSequence == StoreScreenSequence.ShowIAPBuyPage || curSequence == StoreScreenSequence.ShowIAPInProgressPage )
 		{
 			storeKittyReference.BroadcastMessage( "KittySad", SendMessageOptions.DontRequireReceiver );
-			string newDescription = "Purchase cancelled. " + reason;
-			buyPageRankDesc = newDescription;
+			buyPageRankDesc = "Purchase cancelled. " + reason;
 			SetStoreScreenSequence( StoreScreenSequence.DestroyMainAndNavigationElements, 0f );
 			showIAPFinishedPage = true;
 		}

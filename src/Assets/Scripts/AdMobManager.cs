@@ -86,9 +86,8 @@ public class AdMobManager : MonoBehaviour
 			return ;
 		}
 		
-		float deltaTime = Time.deltaTime;
 		bool updateAd = false;
-		timeToNextAd += deltaTime;
+		timeToNextAd += Time.deltaTime;
 		if (timeToNextAd > TimeBetweenAds)
 		{
 			timeToNextAd = 0;

@@ -196,9 +196,7 @@ public class KittyManager : MonoBehaviour {
             if (tformKittyPrefab != null)
             {
                 Transform tformNewKitty = pool.Spawn(tformKittyPrefab, pos, rot);
-                GameObject newKittyObj = tformNewKitty.gameObject;
-
-                return newKittyObj;
+                return tformNewKitty.gameObject;
             }
         }
 
