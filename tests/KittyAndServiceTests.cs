@@ -8,7 +8,7 @@ using Xunit;
 public class KittyAndServiceTests : GameTest
 {
     [Fact]
-    public void K1_KittyTypesStayBalancedGoldenComesWhenDueAndKittiesDespawn()
+    public void KittyTypesStayBalancedGoldenComesWhenDueAndKittiesDespawn()
     {
         StartAtIdle();
         RunToZone();
@@ -30,7 +30,7 @@ public class KittyAndServiceTests : GameTest
     }
 
     [Fact]
-    public void K2_TouchingAKittyRescuesItOnce()
+    public void TouchingAKittyRescuesItOnce()
     {
         StartAtIdle();
         RunToZone();
@@ -49,7 +49,7 @@ public class KittyAndServiceTests : GameTest
     }
 
     [Fact]
-    public void K3_IdlingKittiesCelebrateAtTheEndOfAZone()
+    public void IdlingKittiesCelebrateAtTheEndOfAZone()
     {
         StartAtIdle();
         RunToZone();
@@ -61,7 +61,7 @@ public class KittyAndServiceTests : GameTest
     }
 
     [Fact]
-    public void A1_FreeVersionShowsABannerRefreshedUntilPaused()
+    public void FreeVersionShowsABannerRefreshedUntilPaused()
     {
         Start(true, null);
         game.Wait(15.5f);
@@ -79,14 +79,14 @@ public class KittyAndServiceTests : GameTest
     }
 
     [Fact]
-    public void A1_PremiumVersionShowsNoAds()
+    public void PremiumVersionShowsNoAds()
     {
         game.Wait(31f);
         Assert.False(Printed("[ads]"));
     }
 
     [Fact]
-    public void T1_AnalyticsSessionFollowsTheAppAndEventsAreLogged()
+    public void AnalyticsSessionFollowsTheAppAndEventsAreLogged()
     {
         Assert.True(FlurryAndroid.SessionActive);
         game.SetPaused(true);

@@ -11,7 +11,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void P1_PauseScreenSettingsPanelsAndLinks()
+    public void PauseScreenSettingsPanelsAndLinks()
     {
         StartAtIdle();
         Tap("MENU");
@@ -55,7 +55,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void P1_SettingsAndProgressAreKeptBetweenLaunches()
+    public void SettingsAndProgressAreKeptBetweenLaunches()
     {
         string prefsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Start(false, prefsFile);
@@ -73,7 +73,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void P2_ResetHazardLevelIsADeathAtTheFirstFirehouse()
+    public void ResetHazardLevelIsADeathAtTheFirstFirehouse()
     {
         StartAtIdle();
         HazardManager.Singleton.IncreaseHazardLevel();
@@ -91,7 +91,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void P3_ResetPlayerProgressKeepsPurchasesAndSettings()
+    public void ResetPlayerProgressKeepsPurchasesAndSettings()
     {
         StartAtIdle();
         ScoreManager.Singleton.AddEarnedKittyCredits(500);
@@ -121,7 +121,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void H1_JumpSlideButtonFollowsTheInputSettings()
+    public void JumpSlideButtonFollowsTheInputSettings()
     {
         StartAtIdle();
         GUIManager.Singleton.IsInputReversed = true;
@@ -139,7 +139,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void H2_LivesDisplayShowsTheReductionThenHides()
+    public void LivesDisplayShowsTheReductionThenHides()
     {
         StartAtIdle();
         RunToZone();
@@ -159,7 +159,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void H3_ContinueScreenPriceCountdownAndPayment()
+    public void ContinueScreenPriceCountdownAndPayment()
     {
         StartAtIdle();
         HazardManager.Singleton.IncreaseHazardLevel();
@@ -185,7 +185,7 @@ public class PauseAndHudTests : GameTest
     }
 
     [Fact]
-    public void H4_FadeScreenFadesInThenGoes()
+    public void FadeScreenFadesInThenGoes()
     {
         Assert.True(GameObject.Find("Fade Screen(Clone)") != null);
         game.Wait(0.6f);

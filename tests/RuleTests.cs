@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on: missions, credits, hazard, daily timing and continuing.
+// The rules the game rests on: missions, credits, hazard, daily timing and continuing.
 public class RuleTests : GameTest
 {
     static string FirstMission(out int progress, out int reward)
@@ -17,7 +17,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void M1_BeatLevelTakesTheLevelAndCompletionPaysAndMovesOn()
+    public void BeatLevelTakesTheLevelAndCompletionPaysAndMovesOn()
     {
         MissionManager.Singleton.AddProgressTowardGoal(MissionManager.GoalType.BeatLevel, 1);
         MissionManager.Singleton.AddProgressTowardGoal(MissionManager.GoalType.BeatLevel, 1);
@@ -38,7 +38,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void M1_RewardsAreDoubledInPremiumAndTripledWithTheDoubler()
+    public void RewardsAreDoubledInPremiumAndTripledWithTheDoubler()
     {
         Start(true, null);
         MissionManager.Singleton.GiveRewardForMission(MissionManager.RewardType.GK_Gift, 2);
@@ -57,7 +57,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void M1_MissionsAreKeptBetweenLaunchesAndRunOutWhenAllAreDone()
+    public void MissionsAreKeptBetweenLaunchesAndRunOutWhenAllAreDone()
     {
         string prefsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Start(false, prefsFile);

@@ -18,7 +18,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S1_CategoriesAndPagesShowRanks()
+    public void CategoriesAndPagesShowRanks()
     {
         OpenStore(0, 0);
         Assert.True(Shows("PICKUPS") && Shows("SUPER BOOSTERS"));
@@ -34,7 +34,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S2_BuyWithKTooLittleAndMaxRank()
+    public void BuyWithKTooLittleAndMaxRank()
     {
         OpenStore(150, 0);
         Tap("ABILITIES");
@@ -63,7 +63,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S3_BoostsCountForTheBoostMissionAndHazardIsRefundedAtTen()
+    public void BoostsCountForTheBoostMissionAndHazardIsRefundedAtTen()
     {
         OpenStore(1200, 0);
         Tap("SUPER BOOSTERS");
@@ -89,7 +89,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S4_CurrencyButtonShowsMoreKittiesAndConvertsGK()
+    public void CurrencyButtonShowsMoreKittiesAndConvertsGK()
     {
         OpenStore(0, 3);
         Tap("MORE KITTIES");
@@ -106,7 +106,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S5_UnpaidBillingShowsThePriceThenItsReason()
+    public void UnpaidBillingShowsThePriceThenItsReason()
     {
         OpenStore(0, 0);
         Tap("MORE KITTIES");
@@ -124,7 +124,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S5_PaidPurchasesCreditGKAndUnlockTheDoubler()
+    public void PaidPurchasesCreditGKAndUnlockTheDoubler()
     {
         OpenStore(0, 0);
         GoogleIAB.MarkPaid("sku.jonesonfire_googleplay.smallgkbag");
@@ -154,7 +154,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void S6_PremiumVersionInTheFreeVersionOpensTheStore()
+    public void PremiumVersionInTheFreeVersionOpensTheStore()
     {
         Start(true, null);
         OpenStore(0, 0);
@@ -165,7 +165,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void I1_BillingNotSupportedFailsWithItsReason()
+    public void BillingNotSupportedFailsWithItsReason()
     {
         GoogleIAB.SetBillingNotSupported("no billing service");
         OpenStore(0, 0);

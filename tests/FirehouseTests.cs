@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The firehouse jobs, played as the example plays them.
-public class FirehouseJobTests : GameTest
+// The firehouse downstairs and upstairs, played as the example plays them.
+public class FirehouseTests : GameTest
 {
     [Fact]
-    public void F1_FirstVisitSkipGivesCreditAdviceAndStore()
+    public void FirstVisitSkipGivesCreditAdviceAndStore()
     {
         game.Wait(2f);
         Assert.StartsWith("Welcome to Jones On Fire.", Text("Text Window Label"));
@@ -23,7 +23,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F1_TutorialButtonLoadsTheTutorialZone()
+    public void TutorialButtonLoadsTheTutorialZone()
     {
         game.Wait(2f);
         Tap("TUTORIAL");
@@ -35,7 +35,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F2_EndOfTutorialCreditsGoesToStoreThenDownstairsToNextLevel()
+    public void EndOfTutorialCreditsGoesToStoreThenDownstairsToNextLevel()
     {
         game.Wait(2f);
         Tap("TUTORIAL");
@@ -56,7 +56,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F3_DailyRewardPrimedThenGivenThenNews()
+    public void DailyRewardPrimedThenGivenThenNews()
     {
         GameStateManager.Singleton.TutorialCompleted();
         game.Wait(1.5f);
@@ -79,7 +79,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F4_MissionsShowProgressLeaderboardAndTweetThenIdle()
+    public void MissionsShowProgressLeaderboardAndTweetThenIdle()
     {
         StartAtIdle();
         FireDoorAI innerDoor = game.Firehouse.innerFireDoor.SpawnedObject.GetComponent<FireDoorAI>();
@@ -104,7 +104,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F5_EndOfZoneReportsEarningsMissionsLeaderboardAndRewardedTweet()
+    public void EndOfZoneReportsEarningsMissionsLeaderboardAndRewardedTweet()
     {
         StartAtIdle();
         RunToZone();
@@ -138,7 +138,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F6_DeathReportsTheRunAndItsAfterActionReport()
+    public void DeathReportsTheRunAndItsAfterActionReport()
     {
         StartAtIdle();
         RunToZone();
@@ -165,7 +165,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F7_RunLoadsARandomZoneAtTheCurrentHazard()
+    public void RunLoadsARandomZoneAtTheCurrentHazard()
     {
         StartAtIdle();
         HazardManager.Singleton.IncreaseHazardLevel();
@@ -178,7 +178,7 @@ public class FirehouseJobTests : GameTest
     }
 
     [Fact]
-    public void F8_UpgradesUpstairsAndPoleButtonsBackDown()
+    public void UpgradesUpstairsAndPoleButtonsBackDown()
     {
         StartAtIdle();
         GoUpstairs();
