@@ -202,11 +202,11 @@ public class MetricsManager : MonoBehaviour
    		FlurryAndroid.logEvent("Bought Something Real Money", eventParams);
 	}
 	
-	public void StoreBoughtSomethingFakeMoney(StoreScreenHandler.StoreItemCode type, bool payedInGK)
+	public void StoreBoughtSomethingFakeMoney(StoreScreenHandler.StoreItemCode type, bool paidInGK)
 	{
 		Dictionary<string, string> eventParams = new Dictionary<string, string>();
 		eventParams.Add("Item", type.ToString());
-		if (payedInGK)
+		if (paidInGK)
 		{
 			eventParams.Add("Currency", "GK");
 		}
