@@ -320,7 +320,9 @@ public class MissionManager : MonoBehaviour {
 		} else {
 			curFirstMissionProgress += GetProgressTowardGoal(mission.type);
 		}
-		ClearProgressForGoal(mission.type);
+		if ((curSecondMissionIndex < 0 || missionDefinitions[curSecondMissionIndex].type != mission.type) && (curThirdMissionIndex < 0 || missionDefinitions[curThirdMissionIndex].type != mission.type)) {
+			ClearProgressForGoal(mission.type);
+		}
 
 		if (curFirstMissionProgress >= mission.target) {
 			missionCompletes[curFirstMissionIndex] = true;
@@ -406,7 +408,9 @@ public class MissionManager : MonoBehaviour {
 		} else {
 			curSecondMissionProgress += GetProgressTowardGoal(mission.type);
 		}
-		ClearProgressForGoal(mission.type);
+		if (curThirdMissionIndex < 0 || missionDefinitions[curThirdMissionIndex].type != mission.type) {
+			ClearProgressForGoal(mission.type);
+		}
 		
 		if (curSecondMissionProgress >= mission.target) {
 			missionCompletes[curSecondMissionIndex] = true;

@@ -35,6 +35,21 @@ public class RuleTests : GameTest
         MissionManager.Singleton.AddProgressTowardGoal(MissionManager.GoalType.EscapeFire, 3);
         Assert.False(MissionManager.Singleton.UpdateFirstMission());
         Assert.Equal(7, MissionManager.Singleton.GetFirstMissionProgress());
+
+        string prefsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        Start(false, prefsFile);
+        PlayerPrefs.SetInt("Cur First Mission Index", 2);
+        PlayerPrefs.SetInt("Cur Second Mission Index", 10);
+        PlayerPrefs.SetInt("Cur Third Mission Index", 1);
+        game.Step();
+        Start(false, prefsFile);
+        File.Delete(prefsFile);
+        MissionManager.Singleton.AddProgressTowardGoal(MissionManager.GoalType.CollectKitties, 5);
+        MissionManager.Singleton.UpdateFirstMission();
+        MissionManager.Singleton.UpdateSecondMission();
+        Assert.Equal(5, MissionManager.Singleton.GetFirstMissionProgress());
+        Assert.Equal(5, MissionManager.Singleton.GetSecondMissionProgress());
+        Assert.Equal(0, MissionManager.Singleton.GetProgressTowardGoal(MissionManager.GoalType.CollectKitties));
     }
 
     [Fact]
