@@ -82,6 +82,7 @@ public class FirehouseTests : GameTest
     public void MissionsShowProgressLeaderboardAndTweetThenIdle()
     {
         StartAtIdle();
+        MissionManager.Singleton.AddProgressTowardGoal(MissionManager.GoalType.CollectKitties, 199);
         FireDoorAI innerDoor = game.Firehouse.innerFireDoor.SpawnedObject.GetComponent<FireDoorAI>();
         Assert.True(innerDoor.IsOpen && game.Firehouse.runButtonScreen.IsOpen);
         Tap("MISSIONS");
@@ -93,6 +94,9 @@ public class FirehouseTests : GameTest
         string[] names = Object.FindObjectsOfType<UILabel>().Where(l => l.name == "Mission Name Label").Select(l => l.text).ToArray();
         Assert.Equal(new[] { "It Begins", "Hop To It", "Mini Meow" }, names);
         Assert.Equal("0 / 200", Text("Mission Progress Label"));
+        game.Wait(3f);
+        Assert.Equal("199 / 200", Text("Mission Progress Label"));
+        Assert.StartsWith("Rescue 200 kitties", Text("Mission Desc Label"));
         Tap("CONTINUE", 20f);
         Assert.Equal("0", Text("Final Score Label"));
         Assert.True(game.Tap("TWEET"));

@@ -56,9 +56,10 @@ public class MissionProgressElementHandler : MonoBehaviour
             {
                 progressBar.sliderValue = ((float)lerpToProgress / targetProgress);
                 curProgress = lerpToProgress;
+                progressLabel.text = curProgress + " / " + targetProgress;
                 lerpToProgress = -1;
 
-                if(progressBar.sliderValue >= 0.99f)
+                if(curProgress >= targetProgress)
                 {
                     MissionComplete();
                 }
