@@ -117,6 +117,7 @@ public class StoreTests : GameTest
         Tap("BUY");
         WaitFor(() => Text("Item Rank Description Label") == GoogleIAB.UnpaidReason);
         Assert.Equal(0, ScoreManager.Singleton.CurGoldenKittyCredit);
+        Assert.False(Logged("Bought Something Real Money") || Logged("Bought Anything"));
         Assert.True(StoreKittyIs("Sad"));
 
         Tap("BACK");
@@ -135,6 +136,7 @@ public class StoreTests : GameTest
         Tap("BUY");
         WaitFor(() => Text("Item Rank Description Label") == "Purchase completed.");
         Assert.Equal(IAPManager.StoreSmallGKBagSize, ScoreManager.Singleton.CurGoldenKittyCredit);
+        Assert.True(Logged("Bought Something Real Money") && Logged("Bought Anything"));
         Assert.True(Printed("[billing] consume sku.jonesonfire_googleplay.smallgkbag"));
 
         Tap("OK");

@@ -1663,7 +1663,10 @@ public class StoreScreenHandler : MonoBehaviour
 			break;
 		}
 		UpdateCurrencyDisplay();
-		MetricsManager.Singleton.StoreBoughtAnything( buyPageCode );
+		if( !inProgressWhilePurchasing )
+		{
+			MetricsManager.Singleton.StoreBoughtAnything( buyPageCode );
+		}
 		if( buyPageCostType == StoreItemCurrencyType.KittyCredits )
 		{
 			MetricsManager.Singleton.StoreBoughtSomethingFakeMoney( buyPageCode, false );
@@ -1672,7 +1675,7 @@ public class StoreScreenHandler : MonoBehaviour
 		{
 			MetricsManager.Singleton.StoreBoughtSomethingFakeMoney( buyPageCode, true );
 		}
-		else if( buyPageCostType == StoreItemCurrencyType.RealMoney )
+		else if( buyPageCostType == StoreItemCurrencyType.RealMoney && !inProgressWhilePurchasing )
 		{
 			MetricsManager.Singleton.StoreBoughtSomethingRealMoney( buyPageCode );
 		}
@@ -2335,6 +2338,8 @@ public class StoreScreenHandler : MonoBehaviour
 		if( curSequence == StoreScreenSequence.ShowIAPBuyPage || curSequence == StoreScreenSequence.ShowIAPInProgressPage )
 		{
 			storeKittyReference.BroadcastMessage( "KittyCelebration", SendMessageOptions.DontRequireReceiver );
+			MetricsManager.Singleton.StoreBoughtAnything( buyPageCode );
+			MetricsManager.Singleton.StoreBoughtSomethingRealMoney( buyPageCode );
 			buyPageRankDesc = "Purchase completed.";
 			SetStoreScreenSequence( StoreScreenSequence.DestroyMainAndNavigationElements, 0f );
 			showIAPFinishedPage = true;
