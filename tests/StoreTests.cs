@@ -103,6 +103,8 @@ public class StoreTests : GameTest
         Assert.Equal(2, ScoreManager.Singleton.CurGoldenKittyCredit);
         Assert.Equal(100, ScoreManager.Singleton.CurKittyCredit);
         Assert.Equal("100k", Text("Store K Label"));
+        Tap("BACK");
+        Assert.True(Shows("GET 2000GK"));
     }
 
     [Fact]

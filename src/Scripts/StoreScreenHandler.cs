@@ -1450,6 +1450,10 @@ public class StoreScreenHandler : MonoBehaviour
 			{
 				showBoostsPage = true;
 			}
+			else if( buyPageCode == StoreItemCode.ConvertGKToK )
+			{
+				showMoreKittiesPage = true;
+			}
 			else
 			{
 				showCategoryButtons = true;
