@@ -185,7 +185,12 @@ public class FirehouseTests : GameTest
     public void UpgradesUpstairsAndPoleButtonsBackDown()
     {
         StartAtIdle();
-        GoUpstairs();
+        Tap("UPGRADES");
+        game.Wait(0.7f);
+        Assert.True(game.Player.GetComponent<Animation>().IsPlaying("JumpToLookingAtScreen"));
+        Assert.False(GUIManager.Singleton.IsFirehouseShopUIActive());
+        game.Wait(0.5f);
+        Assert.True(GUIManager.Singleton.IsFirehouseShopUIActive());
         Assert.True(Shows("ABILITIES"));
 
         Tap("RIGHT POLE");

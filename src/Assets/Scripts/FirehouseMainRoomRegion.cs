@@ -1480,8 +1480,6 @@ public class FirehouseMainRoomRegion : PlayerSensitiveRegion {
 
 				curSequenceState = 3;
 				curSequenceTimer = 0.0f;
-
-				SetFirehouseSequence(FirehouseSequence.UpstairsIdle);
 			}
 		}
 		else if(curSequenceState == 3)
