@@ -61,6 +61,11 @@ namespace UnityEngine
             Engine.Destroy(obj);
         }
 
+        public static void Destroy(Object obj, float t)
+        {
+            Host.Later(() => Engine.Destroy(obj), t);
+        }
+
         public static Object Instantiate(Object original)
         {
             return Engine.Instantiate(original);

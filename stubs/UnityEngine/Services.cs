@@ -175,12 +175,14 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        public float length;
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
+        public float pitch = 1f;
         public bool loop;
         bool playing;
 
@@ -200,10 +202,6 @@ namespace UnityEngine
                 Debug.Log("[music] stop " + clip.name);
             }
             playing = false;
-        }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
         }
     }
 

@@ -15,7 +15,14 @@ public static class AudioSourceEx
             return;
         }
 
-        AudioSource.PlayClipAtPoint(clip, position, volume * MusicManager.Singleton.SoundsVolume);
+        GameObject soundObject = new GameObject("One shot audio");
+        soundObject.transform.position = position;
+        AudioSource source = soundObject.AddComponent<AudioSource>();
+        source.clip = clip;
+        source.volume = volume * MusicManager.Singleton.SoundsVolume;
+        source.pitch = pitch;
+        source.Play();
+        Object.Destroy(soundObject, clip.length / pitch);
     }
 
     public static void PlayClipAtPointModulated(AudioClip clip, Vector3 position, float minVolume, float maxVolume, float minPitch, float maxPitch)
