@@ -320,7 +320,7 @@ public class MissionManager : MonoBehaviour {
 		} else {
 			curFirstMissionProgress += GetProgressTowardGoal(mission.type);
 		}
-		if ((curSecondMissionIndex < 0 || missionDefinitions[curSecondMissionIndex].type != mission.type) && (curThirdMissionIndex < 0 || missionDefinitions[curThirdMissionIndex].type != mission.type)) {
+		if (!IsGoalOfMission(curSecondMissionIndex, mission.type) && !IsGoalOfMission(curThirdMissionIndex, mission.type)) {
 			ClearProgressForGoal(mission.type);
 		}
 
@@ -408,7 +408,7 @@ public class MissionManager : MonoBehaviour {
 		} else {
 			curSecondMissionProgress += GetProgressTowardGoal(mission.type);
 		}
-		if (curThirdMissionIndex < 0 || missionDefinitions[curThirdMissionIndex].type != mission.type) {
+		if (!IsGoalOfMission(curThirdMissionIndex, mission.type)) {
 			ClearProgressForGoal(mission.type);
 		}
 		
@@ -562,6 +562,10 @@ public class MissionManager : MonoBehaviour {
 
 	public int GetProgressTowardGoal(GoalType goal) {
 		return goalProgress[(int)goal];
+	}
+
+	private bool IsGoalOfMission(int missionIndex, GoalType goal) {
+		return missionIndex >= 0 && missionDefinitions[missionIndex].type == goal;
 	}
 
 	public void ClearProgressForGoal(GoalType goal) {
